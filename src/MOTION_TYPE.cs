@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public enum MOTION_TYPE
+{
+    MOTION_WAIT1,
+    MOTION_WAIT2,
+    MOTION_WAIT3,
+    MOTION_FUN1,
+    MOTION_FUN2,
+    MOTION_SPECIAL1
+}
