@@ -139,8 +139,8 @@ public class MessageNew : BaseBehaviour
 		if(kp > 0){
 			setBonus(kp);
 		}
-		// The new badge follows firstflag, which getTextData set before marking the message read.
-		m_new_object.SetActive(firstflag);
+		// The new badge shows on a line never read before; getTextData set firstflag before marking it read.
+		m_new_object.SetActive(!firstflag);
 		setText(message);
 		reset = true;
 	}

@@ -128,7 +128,7 @@ public class MessageText : MonoBehaviour {
 		// component is active.
 		if(Event.current.type == EventType.Repaint){
 			Texture2D texture = new Texture2D(100,100);
-			texture.LoadImage(loadData("C:/Users/Public/Documents/Unity Projects/FlyFlapper/Assets/Textures/hukidashi.png"));
+			texture.LoadImage(loadData(Application.dataPath + "/Textures/hukidashi.png"));
 			Graphics.DrawTexture(new Rect(Screen.width/2,Screen.height/2,120,25), texture);
 		}
 		

@@ -117,7 +117,7 @@ public class ModelAnimation : MonoBehaviour
 
 		// When no clip is playing, one of the two idle clips is picked with equal odds.
 		if(!GetComponent<Animation>().isPlaying){
-			if(Random.Range(0,2)<1){
+			if(UnityEngine.Random.Range(0,2)<1){
 				GetComponent<Animation>().CrossFade("idle1");
 			}
 			else{

@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace AssemblyCSharp
 {
@@ -77,6 +78,27 @@ namespace AssemblyCSharp
 				iNum++;
 			}
 			Parent.list_all_num = iNum;
+		}
+
+		/// <summary>
+		/// Type 1 pays the ranking points and clears the rank; type 2 grants the prize item.
+		/// </summary>
+		public override void createBtn(Button _btn, Text _text, ListData _data){
+			if(_data.price <= 0){
+				_btn.gameObject.SetActive(false);
+				return;
+			}
+			_text.text = Common.lang.Equals("Japanese") ? "受け取る" : "receive";
+			_btn.onClick.AddListener(() => {
+				if(_data.type == 1){
+					SaveData.AddKp(_data.price);
+					SaveData.Ranking = 0;
+					PlayerPrefs.Save();
+				}else if(_data.type == 2){
+					SaveData.SetPrize("prize" + _data.prize_id, 2);
+				}
+				Parent.refresh();
+			});
 		}
 
 	}
