@@ -22,6 +22,8 @@ public static class Program
 			Host.Out.WriteLine("> " + line);
 			Commands.Run(line);
 		}
+		// Unity writes PlayerPrefs out when the application quits
+		PlayerPrefs.Save();
 		Host.Out.Flush();
 	}
 }
