@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 namespace AssemblyCSharp
 {
-	public class ListPresent : ListPicture
+	public class ListPresent : List
 	{
 		public ListPresent(){
 		}
@@ -42,6 +42,10 @@ namespace AssemblyCSharp
 				Parent.messageList.Add(LData);
 			}
 			Parent.list_all_num = Parent.messageList.Count;
+		}
+
+		public override void createBtn(Button _btn, Text _text, ListData _data){
+			createShopBtn(_btn, _text, _data);
 		}
 
 		protected override void equip(ListData _data){
