@@ -163,7 +163,9 @@ public class MainSceneTests
 		Assert.NotNull(Host.FindPath("menu"));
 		Play.Run("rclick 10 10");
 		Assert.Null(Host.FindPath("menu"));
-		Play.Run("platform android", "click 645 1105", "key Escape");
+		Play.Run("platform android", "tap 645 1105");
+		Assert.NotNull(Host.FindPath("menu"));
+		Play.Run("key Escape");
 		Assert.Null(Host.FindPath("menu"));
 
 		Play.Run("click 360 1230");

@@ -67,6 +67,10 @@ namespace UnityEngine
 			touching = true;
 			lastTouch = p;
 			mouse = new Vector2(x, y);	// touches move the mouse, as on a device
+			if(phase == TouchPhase.Ended){	// and IMGUI takes a touch's end as a click
+				clicked = true;
+				clickAt = mouse;
+			}
 		}
 
 		internal static void EndFrame(){
