@@ -29,10 +29,9 @@ namespace UnityEngine
 	{
 		internal Sprite(){}
 		public Texture2D texture { get; private set; }
-		public Rect rect { get; private set; }
 
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot){
-			Sprite s = new Sprite { texture = texture, rect = rect };
+			Sprite s = new Sprite { texture = texture };
 			if(texture) s.name = texture.name;
 			return s;
 		}
@@ -79,7 +78,6 @@ namespace UnityEngine
 	public class Font : Object
 	{
 		public Font(){}
-		public Font(string name){ this.name = name; }
 	}
 
 	public class Shader : Object

@@ -28,11 +28,7 @@ namespace UnityEngine
 			Print("oneshot", clip);
 			until = Math.Max(until, Engine.time + Length(clip));
 		}
-
-		public void Stop(){ until = 0; }
 	}
-
-	public class AudioListener : Behaviour {}
 
 	// a clip plays for one second (50 frames)
 	public class Animation : Behaviour
@@ -45,10 +41,6 @@ namespace UnityEngine
 		public void CrossFade(string animation){
 			playing = animation;
 			until = Host.FrameCount + 50;
-		}
-		public bool Play(string animation){
-			CrossFade(animation);
-			return true;
 		}
 	}
 
@@ -94,7 +86,6 @@ namespace UnityEngine
 	{
 		public Rect pixelInset;
 		public Texture texture;
-		public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
 	}
 
 	public struct Ray

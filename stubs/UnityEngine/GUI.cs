@@ -17,7 +17,6 @@ namespace UnityEngine
 	{
 		public int left, right, top, bottom;
 		public RectOffset(){}
-		public RectOffset(int left, int right, int top, int bottom){ this.left = left; this.right = right; this.top = top; this.bottom = bottom; }
 	}
 
 	public class GUIStyleState
@@ -30,10 +29,9 @@ namespace UnityEngine
 	{
 		public GUIStyleState normal = new GUIStyleState(), onNormal = new GUIStyleState();
 		public GUIStyleState hover = new GUIStyleState(), onHover = new GUIStyleState(), active = new GUIStyleState();
-		public RectOffset margin = new RectOffset(), padding = new RectOffset();
+		public RectOffset margin = new RectOffset();
 		public Font font;
 		public float fixedWidth, fixedHeight;
-		public int fontSize;
 
 		// a style by name from the current skin, as GUILayout.BeginHorizontal("box")
 		public static implicit operator GUIStyle(string str){ return GUI.skin.Style(str); }
@@ -42,7 +40,7 @@ namespace UnityEngine
 	public sealed class GUISkin : ScriptableObject
 	{
 		public GUIStyle box = new GUIStyle(), label = new GUIStyle(), button = new GUIStyle();
-		public GUIStyle toggle = new GUIStyle(), textField = new GUIStyle(), window = new GUIStyle();
+		public GUIStyle toggle = new GUIStyle(), textField = new GUIStyle();
 
 		internal GUIStyle Style(string n){
 			switch((n ?? "").ToLowerInvariant()){
@@ -50,7 +48,6 @@ namespace UnityEngine
 			case "button": return button;
 			case "toggle": return toggle;
 			case "textfield": return textField;
-			case "window": return window;
 			default: return label;
 			}
 		}
@@ -217,15 +214,8 @@ namespace UnityEngine
 		public static void BeginHorizontal(params GUILayoutOption[] options){ BeginGroup(true); }
 		public static void BeginHorizontal(GUIStyle style, params GUILayoutOption[] options){ BeginGroup(true); }
 		public static void EndHorizontal(){ EndGroup(true); }
-		public static void BeginVertical(params GUILayoutOption[] options){ BeginGroup(false); }
-		public static void BeginVertical(GUIStyle style, params GUILayoutOption[] options){ BeginGroup(false); }
-		public static void EndVertical(){ EndGroup(false); }
 
 		public static void FlexibleSpace(){}
-		public static void Space(float pixels){
-			if(Top.horizontal) Place(pixels, 0);
-			else Place(0, pixels);
-		}
 
 		public static void Label(string text, params GUILayoutOption[] options){ GUI.Record("Label", Item(GUI.skin.label, text, options), text); }
 		public static void Box(string text, params GUILayoutOption[] options){ GUI.Record("Box", Item(GUI.skin.box, text, options), text); }

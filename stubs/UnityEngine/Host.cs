@@ -152,8 +152,6 @@ namespace UnityEngine
 		public static void OpenURL(string url){ Host.Out.WriteLine("open " + url); }
 		public static void LoadLevel(string name){ Engine.LoadLevel(name); }
 		public static void LoadLevel(int index){ Engine.LoadLevel(Host.SceneNames[index]); }
-		// preferences are written on quit, as Unity does
-		public static void Quit(){ PlayerPrefs.Save(); }
 
 		public static string dataPath {
 			get {
@@ -177,7 +175,6 @@ namespace UnityEngine
 		public static float time { get { return (float)Engine.time; } }
 		public static float realtimeSinceStartup { get { return (float)Engine.realtime; } }
 		public static float timeScale { get; set; } = 1;
-		public static float fixedDeltaTime { get; set; } = 0.02f;
 	}
 
 	public static class Screen
@@ -279,8 +276,5 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-	public static class SceneManager
-	{
-		public static void LoadScene(string sceneName){ Application.LoadLevel(sceneName); }
-	}
+	public static class SceneManager {}
 }

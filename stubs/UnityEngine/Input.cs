@@ -17,7 +17,6 @@ namespace UnityEngine
 		public Vector2 position { get; set; }
 		public Vector2 deltaPosition { get; set; }
 		public TouchPhase phase { get; set; }
-		public int fingerId { get; set; }
 	}
 
 	public static class Input
@@ -37,7 +36,6 @@ namespace UnityEngine
 		public static bool GetMouseButtonUp(int button){ return button >= 0 && button < 3 && up[button]; }
 		public static int touchCount { get { return touching ? 1 : 0; } }
 		public static bool GetKey(KeyCode key){ return keys.Contains(key); }
-		public static bool GetKeyDown(KeyCode key){ return keys.Contains(key); }
 		public static Vector3 acceleration { get { return Host.Acceleration; } }
 
 		public static Touch GetTouch(int index){

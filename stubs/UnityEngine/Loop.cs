@@ -293,7 +293,6 @@ namespace UnityEngine
 			GameObject g = new GameObject(true);
 			g.objName = src.objName;
 			g.active = src.active;
-			g.layer = src.layer;
 			g.tag = src.tag;
 			Transform st = src.tr;
 			if(st.GetType() != typeof(Transform)) g.AddRaw(st.GetType());

@@ -68,7 +68,6 @@ namespace UnityEngine
 		internal Transform tr;
 		internal bool active = true, dontDestroy, prefab;
 		string mTag = "Untagged";
-		public int layer;
 
 		public GameObject() : this("New Game Object"){}
 		public GameObject(string name) : this(name, new Type[0]){}
@@ -189,10 +188,6 @@ namespace UnityEngine
 			return r is IEnumerator e ? Engine.StartCoroutine(this, e, methodName) : null;
 		}
 
-		public void StopAllCoroutines(){
-			foreach(Coroutine c in Engine.coroutines) if(c.owner == this) c.done = true;
-		}
-
 		public static void print(object message){ Debug.Log(message); }
 	}
 
@@ -204,12 +199,6 @@ namespace UnityEngine
 		public Vector3 localScale { get; set; } = Vector3.one;
 		public Quaternion rotation { get; set; } = Quaternion.identity;
 
-		public Vector3 localPosition { get { return position; } set { position = value; } }
-		public Vector3 lossyScale { get { return localScale; } }
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Transform parent { get { return parentT; } set { SetParent(value); } }
-		public int childCount { get { return children.Count; } }
-
 		internal Transform Root(){ return parentT == null ? this : parentT.Root(); }
 
 		public void SetParent(Transform p){ SetParent(p, true); }
@@ -218,17 +207,6 @@ namespace UnityEngine
 			parentT = p;
 			if(p != null) p.children.Add(this);
 			if(Engine.CanWake(go)) Engine.WakeTree(go);
-		}
-
-		public Transform GetChild(int index){ return children[index]; }
-
-		public Transform Find(string n){
-			Transform t = this;
-			foreach(string part in n.Split('/')){
-				t = t.children.Find(c => c.name == part);
-				if(t == null) return null;
-			}
-			return t;
 		}
 
 		public void Translate(float x, float y, float z){ position += rotation * new Vector3(x, y, z); }

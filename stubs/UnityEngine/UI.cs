@@ -34,8 +34,6 @@ namespace UnityEngine.Events
 			persistent.Add(new Call { target = call, run = (d, a) => ((UnityAction<T0>)d)((T0)a) });
 		}
 
-		public void RemoveAllListeners(){ runtime.Clear(); }
-
 		internal void Fire(object arg, Action<Delegate> runtimeCall){
 			foreach(Call c in persistent.ToArray()) c.run(c.target, arg);
 			foreach(Delegate d in runtime.ToArray()) runtimeCall(d);
@@ -59,14 +57,12 @@ namespace UnityEngine.Events
 	public class UnityEvent : UnityEventBase
 	{
 		public void AddListener(UnityAction call){ runtime.Add(call); }
-		public void RemoveListener(UnityAction call){ runtime.Remove(call); }
 		public void Invoke(){ Fire(null, d => ((UnityAction)d)()); }
 	}
 
 	public class UnityEvent<T0> : UnityEventBase
 	{
 		public void AddListener(UnityAction<T0> call){ runtime.Add(call); }
-		public void RemoveListener(UnityAction<T0> call){ runtime.Remove(call); }
 		public void Invoke(T0 arg0){ Fire(arg0, d => ((UnityAction<T0>)d)(arg0)); }
 
 		// host-only: a dynamic call that gets the event's argument
@@ -76,10 +72,7 @@ namespace UnityEngine.Events
 
 namespace UnityEngine.UI
 {
-	public class Graphic : MonoBehaviour
-	{
-		public Color color = Color.white;
-	}
+	public class Graphic : MonoBehaviour {}
 
 	public class MaskableGraphic : Graphic {}
 
@@ -91,7 +84,6 @@ namespace UnityEngine.UI
 	public class Text : MaskableGraphic
 	{
 		public string text = string.Empty;
-		public Font font;
 	}
 
 	public class Selectable : MonoBehaviour {}

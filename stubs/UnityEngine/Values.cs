@@ -11,7 +11,6 @@ namespace UnityEngine
 
 		public static Vector2 zero { get { return new Vector2(0, 0); } }
 		public static Vector2 one { get { return new Vector2(1, 1); } }
-		public static Vector2 up { get { return new Vector2(0, 1); } }
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
 		public Vector2 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
 
@@ -43,7 +42,6 @@ namespace UnityEngine
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 		public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
 
-		public static float Distance(Vector3 a, Vector3 b){ return (a - b).magnitude; }
 		public static float Dot(Vector3 a, Vector3 b){ return a.x * b.x + a.y * b.y + a.z * b.z; }
 
 		// critically damped spring, as Unity's; smoothTime 0 lands on the target
@@ -96,28 +94,6 @@ namespace UnityEngine
 			return new Quaternion(ax * s, ay * s, az * s, (float)Math.Cos(h));
 		}
 
-		public Vector3 eulerAngles {
-			get {
-				float m12 = 2 * (y * z - x * w), m02 = 2 * (x * z + y * w), m22 = 1 - 2 * (x * x + y * y);
-				float m10 = 2 * (x * y + z * w), m11 = 1 - 2 * (x * x + z * z);
-				double a = Math.Asin(Math.Max(-1, Math.Min(1, -m12))), b, c;
-				if(Math.Abs(m12) < 0.9999f){
-					b = Math.Atan2(m02, m22);
-					c = Math.Atan2(m10, m11);
-				}else{
-					b = Math.Atan2(-2 * (x * z - y * w), 1 - 2 * (y * y + z * z));
-					c = 0;
-				}
-				return new Vector3(Deg(a), Deg(b), Deg(c));
-			}
-			set { this = Euler(value); }
-		}
-
-		static float Deg(double r){
-			float d = (float)(r * 180.0 / Math.PI) % 360f;
-			return d < 0 ? d + 360f : d;
-		}
-
 		public static Quaternion operator *(Quaternion a, Quaternion b){
 			return new Quaternion(
 				a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
@@ -148,7 +124,6 @@ namespace UnityEngine
 
 		public static Color white { get { return new Color(1, 1, 1, 1); } }
 		public static Color black { get { return new Color(0, 0, 0, 1); } }
-		public static Color clear { get { return new Color(0, 0, 0, 0); } }
 
 		public static Color Lerp(Color a, Color b, float t){
 			t = Mathf.Clamp(t, 0, 1);
@@ -175,14 +150,11 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
-		public const float PI = (float)Math.PI;
 		public static float Sin(float f){ return (float)Math.Sin(f); }
 		public static float Min(float a, float b){ return a < b ? a : b; }
 		public static int Min(int a, int b){ return a < b ? a : b; }
 		public static float Max(float a, float b){ return a > b ? a : b; }
 		public static int Max(int a, int b){ return a > b ? a : b; }
-		public static float Abs(float f){ return Math.Abs(f); }
-		public static int Abs(int i){ return Math.Abs(i); }
 		public static float Clamp(float v, float min, float max){ return v < min ? min : (v > max ? max : v); }
 		public static int Clamp(int v, int min, int max){ return v < min ? min : (v > max ? max : v); }
 	}
