@@ -14,6 +14,9 @@ public class Bg : MonoBehaviour {
     }
     // csvパース
     foreach (string chr in pictureData.text.Split('\n')) {
+      // A blank line, such as the one after the last newline, holds no picture.
+      if (chr.Length <= 1)
+        continue;
       string[] data = chr.Split(',');
       Common.Picture front = new Common.Picture(uint.Parse(data[0]), int.Parse(data[2]), data[1]);
       Common.Pictures.Add(front);

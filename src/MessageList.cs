@@ -97,8 +97,8 @@ public class MessageList : MonoBehaviour
 
 	/// <summary>
 	/// Only the Japanese branch swaps in localized text; other languages keep whatever assets the
-	/// inspector assigned. The list type is reset to voice here, so a type set before this object
-	/// wakes is overwritten before Start reads it.
+	/// inspector assigned. The list type falls back to voice only when none was chosen before this
+	/// object wakes.
 	/// </summary>
 	private void Awake()
 	{
@@ -113,18 +113,22 @@ public class MessageList : MonoBehaviour
 			prizeData = (TextAsset)Resources.Load("text_jp/prize_data");
 			awardData = (TextAsset)Resources.Load("text_jp/award_data");
 		}
-		Common.gListType = Common.LIST_TYPE.LIST_TYPE_VOICE;
+		if (Common.gListType == Common.LIST_TYPE.LIST_TYPE_NONE)
+		{
+			Common.gListType = Common.LIST_TYPE.LIST_TYPE_VOICE;
+		}
 	}
 
 	private string encode64(string _str)
 	{
 		byte[] bytes = System.Text.Encoding.UTF8.GetBytes(_str);
-		return System.Convert.ToBase64String(bytes);
+		// Escaped, as it goes into a query string.
+		return System.Uri.EscapeDataString(System.Convert.ToBase64String(bytes));
 	}
 
 	/// <summary>
 	/// Tab 0 requests rank_type=1 and every other tab rank_type=0. The UID is sent Base64-encoded
-	/// from its UTF-8 bytes.
+	/// from its UTF-8 bytes and URL-escaped.
 	/// </summary>
 	public void ServerCommand(int _tab)
 	{
@@ -178,6 +182,11 @@ public class MessageList : MonoBehaviour
 
 		yield return www;
 
+		// A failed request or an error page is no ranking.
+		if (!string.IsNullOrEmpty(www.error))
+		{
+			yield break;
+		}
 		string strFromByte = System.Text.Encoding.UTF8.GetString(www.bytes);
 		int i = 0;
 		foreach (string value in strFromByte.Split(','))
@@ -472,6 +481,7 @@ public class MessageList : MonoBehaviour
 		{
 			GUI.enabled = true;
 		}
+		OnGUIHeader();
 		if ((bool)custom_tab)
 		{
 			GUI.skin = custom_tab;
@@ -583,6 +593,10 @@ public class MessageList : MonoBehaviour
 				GUILayout.Label(list.name);
 				if (!OnGuiListButton(Common.gListType, list, count))
 				{
+					// Closes the row, the scroll view and the header's area before leaving.
+					GUILayout.EndHorizontal();
+					GUILayout.EndScrollView();
+					GUILayout.EndArea();
 					return;
 				}
 				string now_name = string.Empty;
@@ -687,7 +701,7 @@ public class MessageList : MonoBehaviour
 	private void Update()
 	{
 		// Android back key returns to the main scene.
-		if (Application.platform == RuntimePlatform.Android && Input.GetKey(KeyCode.Escape))
+		if (Application.platform == RuntimePlatform.Android && Input.GetKeyDown(KeyCode.Escape))
 		{
 			sound.clip = sselect;
 			SaveData.playSe(sound);
@@ -695,7 +709,7 @@ public class MessageList : MonoBehaviour
 		}
 		if (Application.platform == RuntimePlatform.Android)
 		{
-			if (Input.GetTouch(0).phase == TouchPhase.Began)
+			if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began)
 			{
 				time = 0;
 				t_x = Input.GetTouch(0).position.x;
@@ -712,11 +726,11 @@ public class MessageList : MonoBehaviour
 				// adds 50 to the start offset and moves the content up.
 				scrollPosition.y = temp_y + (Input.mousePosition.y - tempm_y);
 			}
-			if (Input.GetTouch(0).phase == TouchPhase.Ended)
+			if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Ended)
 			{
 				first = false;
 			}
-			if (Input.GetTouch(0).phase == TouchPhase.Moved)
+			if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Moved)
 			{
 				t_x = Input.mousePosition.x;
 				time++;

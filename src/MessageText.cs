@@ -125,11 +125,12 @@ public class MessageText : MonoBehaviour {
 		GUI.color = Color.white;
 
 		// The texture is created and the file reread on every repaint, once per frame while this
-		// component is active.
+		// component is active, and destroyed once drawn.
 		if(Event.current.type == EventType.Repaint){
 			Texture2D texture = new Texture2D(100,100);
 			texture.LoadImage(loadData(Application.dataPath + "/Textures/hukidashi.png"));
 			Graphics.DrawTexture(new Rect(Screen.width/2,Screen.height/2,120,25), texture);
+			Object.Destroy(texture);
 		}
 		
 		// Alpha rises by 0.1 per frame, so the box is fully opaque from frame 10 onward; larger

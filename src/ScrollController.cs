@@ -229,6 +229,8 @@ public class ScrollController : MonoBehaviour
 		connected = false;
 		WWW www = new WWW(url);
 		yield return www;
+		// A failed request or an error page leaves the list empty and connected false.
+		if(!string.IsNullOrEmpty(www.error))yield break;
 		string strFromByte = System.Text.Encoding.UTF8.GetString(www.bytes);
 		
 		int _cnt = 0;
@@ -282,8 +284,8 @@ public class ScrollController : MonoBehaviour
 	{
 		//変換したいBase64にデータをバイト型に変換する
 		byte[] bytes = System.Text.Encoding.UTF8.GetBytes(_str);
-		//バイト型からbase64の文字を作成する
-		return  System.Convert.ToBase64String(bytes);
+		//バイト型からbase64の文字を作成する、クエリに載せるのでエスケープする
+		return  System.Uri.EscapeDataString(System.Convert.ToBase64String(bytes));
 	}
 
 	IEnumerator wait(float waitTime){
@@ -291,7 +293,7 @@ public class ScrollController : MonoBehaviour
 	}
 	/// <summary>
 	/// Tab 0 requests rank_type 1 and any other tab requests rank_type 0. The UID is Base64-encoded
-	/// but not URL-escaped.
+	/// and URL-escaped.
 	/// </summary>
 	public	void	ServerCommand(int _tab){
 		if(_tab == 0){

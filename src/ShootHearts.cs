@@ -259,9 +259,8 @@ public class ShootHearts : MonoBehaviour {
     
     private void Match () {
         
-        // Uses the last raycast hit rather than the held object, so only objects tagged Enemy
-        // score on release.
-        if (hit.transform.gameObject.tag != "Enemy") {
+        // The held object scores on release, if it is tagged Enemy.
+        if (matchObject.tag != "Enemy") {
             return;
         }
         
@@ -272,8 +271,6 @@ public class ShootHearts : MonoBehaviour {
         
         
         GameObject clone = null;
-
-        matchObject = hit.transform.gameObject;
 
         clone = (GameObject)Instantiate(explosionEffect, matchObject.transform.position, matchObject.transform.rotation);
         //捕獲時

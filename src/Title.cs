@@ -29,6 +29,12 @@ public class Title : BaseBehaviour
         WWW www = new WWW(url);
         yield return www;
 
+        //通信の失敗やエラーページからは何も保存しない
+        if (!string.IsNullOrEmpty(www.error))
+        {
+            yield break;
+        }
+
         string strFromByte = Encoding.UTF8.GetString(www.bytes);
 
         if (url.Equals("http://game-server.example/poke/php/login.php"))
@@ -75,8 +81,8 @@ public class Title : BaseBehaviour
         //入力文字列からバイト列に変換
         byte[] targetBytes = System.Text.Encoding.UTF8.GetBytes(_str);
 
-        //Base64エンコード
-        return System.Convert.ToBase64String(targetBytes);
+        //Base64エンコード、クエリに載せるのでエスケープ
+        return System.Uri.EscapeDataString(System.Convert.ToBase64String(targetBytes));
     }
 
     public string getAward()

@@ -37,8 +37,8 @@ public class Tutorial : MonoBehaviour {
                 if (t.phase == TouchPhase.Ended)
                 {
                     SaveData.playSe(GetComponent<AudioSource>());
-                    if (page_num < page_max)
-                        custom.label.normal.background = page[page_num++];
+                    if (++page_num < page_max)
+                        custom.label.normal.background = page[page_num];
                     else
                     {
                         PlayerPrefs.SetInt("tuto", 0);
@@ -49,8 +49,8 @@ public class Tutorial : MonoBehaviour {
         }
         else if (Input.GetMouseButtonDown(0))
         {
-            if (page_num < page_max)
-                custom.label.normal.background = page[page_num++];
+            if (++page_num < page_max)
+                custom.label.normal.background = page[page_num];
             else
             {
                 PlayerPrefs.SetInt("tuto", 0);

@@ -112,6 +112,7 @@ public class MainSceneTests
 		Play.Load("3dmoe");
 		Play.Run("frames 30");
 		string screen = Play.Screen();
+		Assert.DoesNotContain("exception", Play.Out.ToString());
 		Assert.Contains("object bg BG05_m", screen);
 		Assert.Contains("object girl_test0616_300_2naosi/body dress1", screen);
 		Assert.Contains("object girl_test0616_300_2naosi/megane", screen);

@@ -10,8 +10,8 @@ public class TitleTests
 		Play.Start("title");
 		Assert.Equal(100, SaveData.KP);
 		Assert.Equal("School gate", SaveData.Picture);
-		Play.Run("type \\b\\b\\b\\b\\b\\b\\b\\bAlice", "frames 2");
-		Assert.Equal("Alice", SaveData.Name);
+		Play.Run("type \\b\\b\\b\\b\\b\\b\\b\\bまさと", "frames 2");
+		Assert.Equal("まさと", SaveData.Name);
 		Assert.Contains("gui TextField", Play.Screen());
 		string uid = SaveData.UID;
 		Assert.Equal(32, uid.Length);
@@ -25,6 +25,7 @@ public class TitleTests
 		Assert.Equal(1, SaveData.InfoText);
 		Assert.Contains("\"\\nWelcome back\"", Play.Screen());
 		Assert.Equal(0, SaveData.LoveChance);
+		Assert.StartsWith("まさと,", Play.Server.Handle("/poke/php/getranking.php?rank_type=0"));
 
 		// with a rank, the start asks for the prize: the rank is 0 from then on
 		Play.Load("title");
@@ -40,6 +41,13 @@ public class TitleTests
 		Play.Load("title");
 		Play.Run("frames 2");
 		Assert.Equal(2000, SaveData.LoveChance);
+
+		// a login that meets an error page keeps no uid
+		PlayerPrefs.DeleteAll();
+		Environment.SetEnvironmentVariable("GAME_SERVER", Play.Server.Url + "down");
+		Play.Load("title");
+		Play.Run("frames 2");
+		Assert.Equal("", SaveData.UID);
 	}
 
 	[Fact]
@@ -84,7 +92,7 @@ public class TitleTests
 	{
 		Play.Start("tutorial");
 		Tutorial tutorial = Play.Find<Tutorial>("Tutorial");
-		Play.Run("click 10 10", "click 10 10");
+		Play.Run("click 10 10");
 		Assert.Equal("op_01_en", tutorial.custom.label.normal.background.name);
 		Play.Run("platform android", "tap 10 10");
 		Assert.Equal("op_02_en", tutorial.custom.label.normal.background.name);

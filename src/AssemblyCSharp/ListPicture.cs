@@ -15,11 +15,12 @@ namespace AssemblyCSharp
 		}
 
 		/// <summary>
-		/// One row for each line of pictureData, "category,name,price" as Bg reads it.
+		/// One row for each non-blank line of pictureData, "category,name,price" as Bg reads it.
 		/// </summary>
 		public override void chgTab(int _tab){
 			base.chgTab(_tab);
 			foreach(string str in Parent.pictureData.text.Split('\n')){
+				if(str.Length <= 1)continue;
 				string[] data = str.Split(',');
 				ListData LData = new ListData();
 				LData.name = data[1];

@@ -186,7 +186,7 @@ namespace GameServerStub
 			return (s ?? string.Empty).Replace(',', ' ');
 		}
 
-		// Raw query: '+' stays '+', percent escapes are decoded.
+		// As the server's PHP reads a query: '+' is a space, percent escapes are decoded.
 		static Dictionary<string,string> Query(string query){
 			Dictionary<string,string> args = new Dictionary<string,string>();
 			foreach(string pair in query.Split('&')){
@@ -194,7 +194,7 @@ namespace GameServerStub
 				int eq = pair.IndexOf('=');
 				string key = eq < 0 ? pair : pair.Substring(0, eq);
 				string value = eq < 0 ? string.Empty : pair.Substring(eq + 1);
-				args[Uri.UnescapeDataString(key)] = Uri.UnescapeDataString(value);
+				args[Uri.UnescapeDataString(key)] = Uri.UnescapeDataString(value.Replace('+', ' '));
 			}
 			return args;
 		}
@@ -204,7 +204,7 @@ namespace GameServerStub
 			string value;
 			if(!args.TryGetValue(key, out value)) return string.Empty;
 			if(!base64) return value;
-			string padded = value.Trim().Replace(' ', '+');
+			string padded = value.Trim();
 			padded += new string('=', (4 - padded.Length % 4) % 4);
 			try{ return Strict.GetString(Convert.FromBase64String(padded)); }
 			catch(FormatException){ return value; }

@@ -248,11 +248,15 @@ namespace UnityEngine
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(5) };
 
-		// a blocking GET; scheme, host and port come from GAME_SERVER when set
+		// a blocking GET; scheme, host and port come from GAME_SERVER when set; an error status
+		// keeps its body, as the engine does
 		public WWW(string url){
 			bytes = new byte[0];
 			try {
-				bytes = client.GetByteArrayAsync(Rewrite(url)).GetAwaiter().GetResult();
+				using(HttpResponseMessage r = client.GetAsync(Rewrite(url)).GetAwaiter().GetResult()){
+					bytes = r.Content.ReadAsByteArrayAsync().GetAwaiter().GetResult();
+					if(!r.IsSuccessStatusCode) error = (int)r.StatusCode + " " + r.ReasonPhrase;
+				}
 			} catch(Exception e){
 				error = e.Message;
 			}

@@ -36,6 +36,7 @@ namespace UnityEngine
 		public static bool GetMouseButtonUp(int button){ return button >= 0 && button < 3 && up[button]; }
 		public static int touchCount { get { return touching ? 1 : 0; } }
 		public static bool GetKey(KeyCode key){ return keys.Contains(key); }
+		public static bool GetKeyDown(KeyCode key){ return keys.Contains(key); }	// a key is held for one frame
 		public static Vector3 acceleration { get { return Host.Acceleration; } }
 
 		public static Touch GetTouch(int index){
